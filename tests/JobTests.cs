@@ -1,4 +1,4 @@
-// A test a job of ../shared/JOBS.md, on a fresh example scene; a second is 32 frames.
+// A test a job of ../shared/JOBS.md on a fresh scene; a second is 32 frames.
 using UnityEngine;
 using Xunit;
 
@@ -40,6 +40,7 @@ public class JobTests {
 		At (tank, 0.1f, 0, 90);
 		Assert.True (pad.anim.GetBool ("walk"));
 		pad.UPR ();
+		Assert.False (pad.anim.GetBool ("walk"));
 		pad.donw ();
 		Frames (1);
 		At (tank, 0.1f, 0.05f, 180);
@@ -51,8 +52,6 @@ public class JobTests {
 		pad.DonwL ();
 		Frames (1);
 		At (tank, 0.05f, 0, 270);
-		pad.UPL ();
-		Assert.False (pad.anim.GetBool ("walk"));
 	}
 
 	[Fact]
@@ -78,6 +77,7 @@ public class JobTests {
 		pad.Fire ();
 		Frames (15);
 		Assert.Equal (1, enemy.GetComponent<Enemy> ().Health);
+		Assert.NotNull (Find ("enemy"));
 		Assert.Equal (1, Count ("fier(Clone)"));
 		pad.Fire ();
 		Frames (20);
